@@ -1,0 +1,69 @@
+using mvvm.Code;
+using mvvm.Views;
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Net.Http;
+using Windows.UI.Xaml.Controls;
+using Windows.UI.Xaml.Navigation;
+
+namespace mvvm.ViewModels
+{
+    public class TokenViewModel : INotifyPropertyChanged
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _token;
+
+        public string Token
+        {
+            get => _token;
+            private set
+            {
+                // An identical token leaves the command states untouched.
+                if (string.Equals(_token, value)) return;
+                _token = value;
+                // Command states are updated before the change is announced, so views see the new
+                // token with the buttons already matching it.
+                OnTokenChanged();
+                NotifyOfPropertyChange(nameof(Token));
+            }
+        }
+        public SimpleActionCommand RequestToken { get; }
+        public SimpleActionCommand Continue { get; }
+        private readonly ApiService _apiService = new ApiService();
+        private Frame _frame;
+        public TokenViewModel(Frame frame)
+        {
+            _frame = frame;
+            RequestToken = new SimpleActionCommand(RetrieveToken);
+            RequestToken.CanAction = true;
+            // Continue starts disabled until a token arrives.
+            Continue = new SimpleActionCommand(GoToText);
+        }
+        public void OnTokenChanged()
+        {
+            // An empty string keeps RequestToken enabled, yet Continue counts it as present
+            // because only null disables it.
+            RequestToken.CanAction = string.IsNullOrEmpty(Token);
+            Continue.CanAction = Token != null;
+        }
+        private void GoToText()
+        {
+           // The token travels as the navigation parameter to TextView.
+           _frame.Navigate(typeof(TextView), Token);
+        }
+
+        private async void RetrieveToken()
+        {
+            string retrieveToken = await _apiService.GetToken();
+            Token = retrieveToken;
+        }
+
+        [field: NonSerialized]
+        public event PropertyChangedEventHandler PropertyChanged;
+        public virtual void NotifyOfPropertyChange(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
