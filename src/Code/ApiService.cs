@@ -8,13 +8,14 @@ namespace mvvm.Code
     public class ApiService
     {
         private const string BASE_URL = "http://service.example/muni/api.php";
+        private static string Url => Environment.GetEnvironmentVariable("MUNI_API_URL") ?? BASE_URL;
         private HttpClient _client = new HttpClient();
 
         public async Task<string> GetToken()
         {
             try
             {
-                return await _client.GetStringAsync(BASE_URL + "?action=token");
+                return await _client.GetStringAsync(Url + "?action=token");
             }
             catch
             {
@@ -31,7 +32,7 @@ namespace mvvm.Code
             {
                 // Escaping stops an "&" or "=" in the text from breaking the query, and null goes
                 // out as empty.
-                var response = await _client.GetStringAsync(BASE_URL + string.Format("?action=set&token={0}&text={1}", Uri.EscapeDataString(token ?? ""), Uri.EscapeDataString(text ?? "")));
+                var response = await _client.GetStringAsync(Url + string.Format("?action=set&token={0}&text={1}", Uri.EscapeDataString(token ?? ""), Uri.EscapeDataString(text ?? "")));
                 // Only the exact body "true" counts as accepted.
                 return response == "true";
             }

@@ -13,7 +13,6 @@ namespace mvvm.Views
 
         protected override void OnNavigatedTo(NavigationEventArgs e)
         {
-            // TokenViewModel.GoToText hands the token over as the navigation parameter.
             DataContext = new TextViewModel(Frame) { Token = e.Parameter as string };
         }
     }

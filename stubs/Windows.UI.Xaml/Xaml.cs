@@ -60,7 +60,7 @@ namespace Windows.UI.Xaml.Controls
             Show();
         }
 
-        // As in UWP by default, the page before comes back as a new instance, given its parameter again.
+        // As UWP does by default: the page before, as a new instance given its parameter again.
         public void GoBack()
         {
             _history.Pop();
@@ -92,7 +92,7 @@ namespace Windows.UI.Xaml
         public object Content { get; set; }
         internal Page Page => (Page)((Frame)Content).Content;
 
-        // Shows the page on show as text: its type, then each property of its view model.
+        // Shows the page as text: its type, then each property of its view model.
         public void Activate()
         {
             Console.WriteLine(Page.GetType().Name);
@@ -119,7 +119,7 @@ namespace Windows.UI.Xaml
         {
         }
 
-        // The host: starts the app, then takes one tap a line until standard input ends.
+        // The host: starts the app, then takes a tap a line until standard input ends.
         public static void Start(Action<object> callback)
         {
             var context = new UiContext();
@@ -134,7 +134,7 @@ namespace Windows.UI.Xaml
             }
         }
 
-        // "Name" executes the command Name when it may; "Name=value" types value into the text Name.
+        // "Name" executes the command Name if it may; "Name=value" types into the text Name.
         private static void Tap(string line)
         {
             object model = Window.Current.Page.DataContext;
@@ -153,24 +153,24 @@ namespace Windows.UI.Xaml
                 Console.WriteLine($"There is no {parts[0]} on this page.");
             }
         }
+    }
 
-        // Runs posted work on the host's thread, as UWP's UI thread does, until no async operation is left.
-        private class UiContext : SynchronizationContext
+    // Runs posted work on the host's thread, as UWP's UI thread does, until none is left or running.
+    internal class UiContext : SynchronizationContext
+    {
+        private readonly BlockingCollection<Action> _queue = new BlockingCollection<Action>();
+        private int _operations;
+
+        public override void Post(SendOrPostCallback d, object state) => _queue.Add(() => d(state));
+        public override void OperationStarted() => Interlocked.Increment(ref _operations);
+        public override void OperationCompleted() => Interlocked.Decrement(ref _operations);
+
+        public void Run(Action action)
         {
-            private readonly BlockingCollection<Action> _queue = new BlockingCollection<Action>();
-            private int _operations;
-
-            public override void Post(SendOrPostCallback d, object state) => _queue.Add(() => d(state));
-            public override void OperationStarted() => Interlocked.Increment(ref _operations);
-            public override void OperationCompleted() => Interlocked.Decrement(ref _operations);
-
-            public void Run(Action action)
+            action();
+            while (Volatile.Read(ref _operations) > 0 || _queue.Count > 0)
             {
-                action();
-                while (Volatile.Read(ref _operations) > 0)
-                {
-                    _queue.Take()();
-                }
+                _queue.Take()();
             }
         }
     }
