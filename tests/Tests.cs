@@ -58,6 +58,13 @@ namespace mvvm.Tests
             Assert.Empty(_service.Texts);
         }
 
+        [Fact]
+        public void FailedTokenRequestKeepsContinueDisabled()
+        {
+            Environment.SetEnvironmentVariable("MUNI_API_URL", $"http://127.0.0.1:{FreePort()}/muni/api.php");
+            Assert.EndsWith("RequestToken: enabled\n  Continue: disabled\n", Run(() => new App(), "RequestToken\n"));
+        }
+
         private static string Run(Func<Application> app, string taps)
         {
             var shown = new StringWriter();

@@ -42,10 +42,10 @@ namespace mvvm.ViewModels
         }
         public void OnTokenChanged()
         {
-            // An empty string keeps RequestToken enabled, yet Continue counts it as present
-            // because only null disables it.
+            // An empty string, as a failed request gives, is no token: RequestToken stays enabled
+            // and Continue disabled.
             RequestToken.CanAction = string.IsNullOrEmpty(Token);
-            Continue.CanAction = Token != null;
+            Continue.CanAction = !string.IsNullOrEmpty(Token);
         }
         private void GoToText()
         {
