@@ -42,7 +42,7 @@ namespace mvvm.ViewModels
         public TextViewModel(Frame frame)
         {
             _frame = frame;
-            // Sending is enabled from the start and never turned off, whatever the text or token.
+            // Sending is enabled from the start, whatever the text or token, and off while a text is sent.
             SendAction = new SimpleActionCommand(Send)
             {
                 CanAction = true
@@ -55,7 +55,9 @@ namespace mvvm.ViewModels
         /// </summary>
         private async void Send()
         {
+            SendAction.CanAction = false;
             bool result = await _api.Send(Token, Text);
+            SendAction.CanAction = true;
             if (result)
             {
                 _frame.GoBack();
