@@ -55,8 +55,7 @@ namespace mvvm.ViewModels
 
         private async void RetrieveToken()
         {
-            string retrieveToken = await _apiService.GetToken();
-            Token = retrieveToken;
+            Token = await _apiService.GetToken();
         }
 
         [field: NonSerialized]
